@@ -35,24 +35,24 @@ public class ArtegaBeh : MonoBehaviour
         { 
             // Random.Range with floats can return 4, so truncation gives 1, 2 or 3 almost always
             // and 4 rarely; a 4 matches no branch and just passes through.
-            float ao = UnityEngine.Random.Range(1f, 4f);
-            float rnd2 = UnityEngine.Random.Range(2f, 4f);
-            float rnd3 = UnityEngine.Random.Range(10f, 20f); 
+            float roll = UnityEngine.Random.Range(1f, 4f);
+            float pause = UnityEngine.Random.Range(2f, 4f);
+            float gaugeGain = UnityEngine.Random.Range(10f, 20f); 
             // Truncation maps 1.0–1.99 to 1, 2.0–2.99 to 2, 3.0–3.99 to 3, so each move is about
             // equally likely.
-            int random = (int)ao; 
-            if (random == 1 && !HeartDam.isDefeated) 
+            int move = (int)roll; 
+            if (move == 1 && !HeartDam.isDefeated) 
             { 
                 yield return new WaitForSeconds(0.2f); 
             } 
  
-            if (random == 2 && !HeartDam.isDefeated) 
+            if (move == 2 && !HeartDam.isDefeated) 
             { 
                 zamah.Play();
                 yield return new WaitForSeconds(0.7f);
                 // Only swings add to the gauge; with 10–20 per swing, 150 takes between 8 and 15
                 // swings.
-                puzoBar = puzoBar + rnd3;
+                puzoBar = puzoBar + gaugeGain;
                 animator.SetBool("IsLeftAttack", true); 
                 yield return new WaitForSeconds(0.45f); 
                 // The hit box is moved into the play area only after the wind-up delay, then moved
@@ -61,21 +61,21 @@ public class ArtegaBeh : MonoBehaviour
                 yield return new WaitForSeconds(animT); 
                 animator.SetBool("IsLeftAttack", false); 
                 boxleft.transform.position = new Vector3(-28.43f, 4.44f, 0); 
-                yield return new WaitForSeconds(rnd2); 
+                yield return new WaitForSeconds(pause); 
             } 
  
-            if (random == 3 && !HeartDam.isDefeated) 
+            if (move == 3 && !HeartDam.isDefeated) 
             { 
                 zamah.Play();
                 yield return new WaitForSeconds(0.7f);
-                puzoBar = puzoBar + rnd3;
+                puzoBar = puzoBar + gaugeGain;
                 animator.SetBool("IsRightAttack", true); 
                 yield return new WaitForSeconds(0.45f); 
                 boxright.transform.position = new Vector3(-0.13f, 4.44f, 0); 
                 yield return new WaitForSeconds(animT); 
                 animator.SetBool("IsRightAttack", false); 
                 boxright.transform.position = new Vector3(17.31f, 4.44f, 0); 
-                yield return new WaitForSeconds(rnd2); 
+                yield return new WaitForSeconds(pause); 
             } 
         
             // The gauge is checked after the swing, so the belly attack always follows a swing in
@@ -96,7 +96,7 @@ public class ArtegaBeh : MonoBehaviour
               puzo.transform.position = new Vector3(25.29f, 16.26f, 0); 
               heart.transform.position = new Vector3(-0.140652f, 8.487749f, 0); 
               hpBAr.transform.position += new Vector3(0, -20 ,0);
-              yield return new WaitForSeconds(rnd2); 
+              yield return new WaitForSeconds(pause); 
                 
             } 
             // The loop runs at most 1000 rounds and ends early once HeartDam.IArt is set.
