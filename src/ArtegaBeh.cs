@@ -35,12 +35,11 @@ public class ArtegaBeh : MonoBehaviour
         { 
             // Random.Range with floats can return 4, so truncation gives 1, 2 or 3 almost always
             // and 4 rarely; a 4 matches no branch and just passes through.
-            float roll = UnityEngine.Random.Range(1f, 4f);
-            float pause = UnityEngine.Random.Range(2f, 4f);
-            float gaugeGain = UnityEngine.Random.Range(10f, 20f); 
             // Truncation maps 1.0–1.99 to 1, 2.0–2.99 to 2, 3.0–3.99 to 3, so each move is about
             // equally likely.
-            int move = (int)roll; 
+            int move = (int)UnityEngine.Random.Range(1f, 4f);
+            float pause = UnityEngine.Random.Range(2f, 4f);
+            float gaugeGain = UnityEngine.Random.Range(10f, 20f); 
             if (move == 1 && !HeartDam.isDefeated) 
             { 
                 yield return new WaitForSeconds(0.2f); 
